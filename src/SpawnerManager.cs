@@ -25,9 +25,9 @@ public class SpawnerManager : MonoBehaviour {
         //To help with contact listenings
         Physics2D.queriesStartInColliders = false;
         UILayerIndex = LayerMask.NameToLayer("UI");
-        bool startSuperAbove = Random.Range(0f, 1f) > 0.5f;
-        aboveSpawningCoro = StartSpawning(true, aboveObstacles, startSuperAbove);
-        belowSpawningCoro = StartSpawning(false, belowObstacles, !startSuperAbove);
+        bool startAboveFirst = Random.Range(0f, 1f) > 0.5f;
+        aboveSpawningCoro = StartSpawning(true, aboveObstacles, startAboveFirst);
+        belowSpawningCoro = StartSpawning(false, belowObstacles, !startAboveFirst);
         StartCoroutine(aboveSpawningCoro);
         StartCoroutine(belowSpawningCoro);  
     }
